@@ -40,9 +40,7 @@ namespace SmartSwitch.ViewModels
             set
             {
                 _LicenseTxt = value;
-                // Raises "LicenseStr", not "LicenseTxt", so bindings to LicenseTxt are not told of
-                // this change.
-                OnPropertyChanged("LicenseStr");
+                OnPropertyChanged(nameof(LicenseTxt));
             }
         }
         public ObservableCollection<OfficeListViewItem> Offices { get; set; }

@@ -213,7 +213,7 @@ namespace SmartSwitch.ViewModels
         }
         private void SelectedOfficeItemAction(object menuItem)
         {
-            EmulatePcc((menuItem as OfficeMenuItem).Office.PCC.ToString());
+            EmulatePcc((menuItem as OfficeMenuItem).Office.PCC);
         }
 
         private Office CurrentOffice { 
