@@ -27,10 +27,10 @@ namespace SmartSwitch.Helpers
             try
             {
                 XmlSerializer xs = new XmlSerializer(typeof(OfficeSettings));
-                StreamWriter reader = new StreamWriter(fileName);
+                StreamWriter writer = new StreamWriter(fileName);
 
-                xs.Serialize(reader, settings);
-                reader.Close();
+                xs.Serialize(writer, settings);
+                writer.Close();
             }
             catch (Exception)
             {

@@ -100,22 +100,22 @@ namespace SmartSwitch.ViewModels
         /// </summary>
         private void SaveFile()
         {
-            SaveFileDialog openFileDialog = new SaveFileDialog()
+            SaveFileDialog saveFileDialog = new SaveFileDialog()
             {
                 FileName = OpenFileName
             };
 
-            if (openFileDialog.ShowDialog() == true)
+            if (saveFileDialog.ShowDialog() == true)
             {
                 var offices = new List<Office>();
                 var settings = new OfficeSettings() { OfficeList = offices };
                 foreach (var officeItem in Offices)
                 {
-                    var officeModel = (officeItem.DataContext as OfficeListViewItemViewModel);
-                    offices.Add(officeModel.Office);
+                    var officeViewModel = officeItem.DataContext as OfficeListViewItemViewModel;
+                    offices.Add(officeViewModel.Office);
                 }
-                SettingsHelper.Save(openFileDialog.FileName, settings);
-                OpenFileName = openFileDialog.FileName;                 
+                SettingsHelper.Save(saveFileDialog.FileName, settings);
+                OpenFileName = saveFileDialog.FileName;                 
                 // Refreshes all bindings so IsFileOpen and the file name reflect the new path.
                 OnPropertyChanged(string.Empty);
             }
@@ -252,7 +252,7 @@ namespace SmartSwitch.ViewModels
                 {
                     Offices.Add(new OfficeListViewItem()
                     {
-                        DataContext = (new OfficeListViewItemViewModel() { Office = officeModel })
+                        DataContext = new OfficeListViewItemViewModel() { Office = officeModel }
                     });
                 }
                 // Exact string comparison; the same file under another path spelling is not seen

@@ -64,7 +64,7 @@ namespace SmartSwitch.ViewModels
             PnrHelper.Instance.OnBookingFileDisplaying += Instance_OnBookingFileDisplaying;
             // Wraps the existing viewer content in a new grid with the watermark grid added first,
             // so the image draws behind the booking content.
-            var oldImageGrid = PnrHelper.Instance.CurrentPnrViewerControl.PnrViewerControlContainer.Content as Grid;            
+            var oldContentGrid = PnrHelper.Instance.CurrentPnrViewerControl.PnrViewerControlContainer.Content as Grid;            
             Instance.ImageGrid = new Grid();
             // The old content must be detached before it is added as a child of another grid,
             // since WPF elements can have only one parent.
@@ -72,7 +72,7 @@ namespace SmartSwitch.ViewModels
 
             Grid newContentGrid = new Grid();
             newContentGrid.Children.Add(Instance.ImageGrid);
-            newContentGrid.Children.Add(oldImageGrid);
+            newContentGrid.Children.Add(oldContentGrid);
 
             PnrHelper.Instance.CurrentPnrViewerControl.PnrViewerControlContainer.Content = newContentGrid;
             AddButton();            
