@@ -49,13 +49,11 @@ namespace SmartSwitch.Model
                 try
                 {
                     // A new Image per call, because a WPF element can have only one parent.
-                    Image image = new Image
+                    return new Image
                     {
                         Source = new BitmapImage(new Uri(MenuSource, UriKind.Absolute)),
                         SnapsToDevicePixels = true
                     };
-
-                    return image;
                 }
                 catch
                 {

@@ -100,8 +100,7 @@ namespace SmartSwitch.ViewModels
         /// </summary>
         private void UserStatusChanged(object sender, CoreHelperEventArgs e)
         {
-            var menu = GenerateButtonMenu();
-            Button.ContextMenu = menu;
+            Button.ContextMenu = GenerateButtonMenu();
            
             Instance_OnBookingFileDisplaying(sender, null);
         }
@@ -152,9 +151,7 @@ namespace SmartSwitch.ViewModels
         public void OpenConfigPanel()
         {
             var view = new ConfigurationPanelView();
-            var migratorModel = new ConfigurationPanelViewModel();
-
-            view.DataContext = migratorModel;
+            view.DataContext = new ConfigurationPanelViewModel();
             var window = UIHelper.Instance.CreateNewSmartpointWindow("SmartSwitchSettings");
             window.Content = view;
             window.Title = "SmartSwitch | Config";
@@ -167,12 +164,11 @@ namespace SmartSwitch.ViewModels
         }
         public void AddButton()
         {
-            var menu = GenerateButtonMenu();
             Button = new SmartTerminalWindowHeaderButton
             {
                 ButtonContentDefault = "SMARTSWITCH",
                 ButtonContentHover = "SMARTSWITCH",
-                ContextMenu = menu,
+                ContextMenu = GenerateButtonMenu(),
                 ToolTip = "SMARTSWITCH",
                 Style = (Style)Application.Current.Resources["TerminalWindowHeaderButtonStw"],
 
