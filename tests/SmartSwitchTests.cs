@@ -31,7 +31,7 @@ namespace SmartSwitch.Tests
         }
 
         [Fact]
-        public void SettingsHelper_LoadKeepsModelDefaultsAndThrowsForMissingFile()
+        public void SettingsHelper_LoadKeepsModelDefaultsAndLoadOrSaveThrowsForMissingPath()
         {
             var fileName = Path.GetTempFileName();
             File.WriteAllText(fileName, "<OfficeSettings><OfficeList><Office><PCC>1AB2</PCC><Name>Lima</Name></Office></OfficeList></OfficeSettings>");
@@ -41,6 +41,7 @@ namespace SmartSwitch.Tests
             Assert.Equal(new object[] { 80, 20, "Center", "Center", "0,0,0,0" },
                 new object[] { office.MenuWidth, office.MenuHeight, office.WatermarkHAlign, office.WatermarkVAlign, office.WatermarkMargin });
             Assert.ThrowsAny<IOException>(() => SettingsHelper.Load(fileName + ".missing"));
+            Assert.ThrowsAny<IOException>(() => SettingsHelper.Save(Path.Combine(fileName + ".missing", "offices.xml"), new OfficeSettings()));
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Xml.Serialization;
 using SmartSwitch.Model;
@@ -13,27 +12,21 @@ namespace SmartSwitch.Helpers
         public static OfficeSettings Load(string fileName)
         {
             XmlSerializer xs = new XmlSerializer(typeof(OfficeSettings));
-            StreamReader reader = new StreamReader(fileName);
-
-            OfficeSettings result = (OfficeSettings)xs.Deserialize(reader);
-            reader.Close();
-            return result;
+            using (StreamReader reader = new StreamReader(fileName))
+            {
+                return (OfficeSettings)xs.Deserialize(reader);
+            }
         }
 
+        /// <summary>
+        /// A file that cannot be written throws to the caller.
+        /// </summary>
         public static void Save(string fileName, OfficeSettings settings)
         {
-            // Any failure is caught and ignored, so callers cannot tell whether the file was
-            // written.
-            try
+            XmlSerializer xs = new XmlSerializer(typeof(OfficeSettings));
+            using (StreamWriter writer = new StreamWriter(fileName))
             {
-                XmlSerializer xs = new XmlSerializer(typeof(OfficeSettings));
-                StreamWriter writer = new StreamWriter(fileName);
-
                 xs.Serialize(writer, settings);
-                writer.Close();
-            }
-            catch (Exception)
-            {
             }
         }
     }

@@ -114,7 +114,15 @@ namespace SmartSwitch.ViewModels
                     var officeViewModel = officeItem.DataContext as OfficeListViewItemViewModel;
                     offices.Add(officeViewModel.Office);
                 }
-                SettingsHelper.Save(saveFileDialog.FileName, settings);
+                try
+                {
+                    SettingsHelper.Save(saveFileDialog.FileName, settings);
+                }
+                catch (Exception ex)
+                {
+                    UIHelper.Instance.ShowMessageBox("Error saving " + saveFileDialog.FileName + ": " + ex.Message);
+                    return;
+                }
                 OpenFileName = saveFileDialog.FileName;                 
                 // Refreshes all bindings so IsFileOpen and the file name reflect the new path.
                 OnPropertyChanged(string.Empty);
