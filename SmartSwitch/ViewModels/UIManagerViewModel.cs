@@ -116,10 +116,10 @@ namespace SmartSwitch.ViewModels
                     HorizontalAlignment hAlign = HorizontalAlignment.Center;
                     VerticalAlignment vAlign = VerticalAlignment.Center;
                     Thickness margin = new Thickness();
-                    // An unparsable value leaves default(enum) in the out variable, which is Left
-                    // or Top, not Center.
-                    Enum.TryParse(CurrentOffice.WatermarkHAlign, true, out hAlign);
-                    Enum.TryParse(CurrentOffice.WatermarkVAlign, true, out vAlign);
+                    if (!Enum.TryParse(CurrentOffice.WatermarkHAlign, true, out hAlign))
+                        hAlign = HorizontalAlignment.Center;
+                    if (!Enum.TryParse(CurrentOffice.WatermarkVAlign, true, out vAlign))
+                        vAlign = VerticalAlignment.Center;
                     var converter = new ThicknessConverter();
                     try
                     {
